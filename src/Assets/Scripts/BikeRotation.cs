@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BikeRotation : MonoBehaviour
+{
+    public static float smoothFactor;
+    public static float MultiplyFactor;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelToPlay : MonoBehaviour
+{
+    public static int NoOfLevelsUnlocked = 1;
+}
