@@ -379,7 +379,7 @@ public class JobTests
         Run(1);
         Assert.Equal((true, 0), (spawner.activeInHierarchy, GameObject.FindGameObjectsWithTag("Vehicle").Length));
         Engine.Touch(Bike, spawner);
-        Run(1);
+        Run(2);
         GameObject vehicle = Assert.Single(GameObject.FindGameObjectsWithTag("Vehicle"));
         Assert.False(spawner.activeInHierarchy);
         Assert.InRange(vehicle.transform.position.z - Bike.transform.position.z, 1f, 350f);
