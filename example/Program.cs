@@ -25,9 +25,9 @@ public static class Program
             {
                 if (!Command(words)) continue;
             }
-            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+            catch (Exception e)
             {
-                Console.WriteLine("skipped, not understood: " + line);
+                Console.WriteLine("skipped: " + line + " (" + e.Message + ")");
                 continue;
             }
             Print();
@@ -39,8 +39,8 @@ public static class Program
         switch (words[0])
         {
             case "click":
-                MethodInfo method = typeof(UiFunctions).GetMethod(words[1]);
-                if (method == null) throw new ArgumentException();
+                MethodInfo method = typeof(UiFunctions).GetMethod(words[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (method == null) throw new ArgumentException("no such button");
                 object[] button = method.GetParameters().Length == 0 ? null : new object[] { new GameObject(words.Length > 2 ? words[2] : "Button") };
                 method.Invoke(GameObject.Find("UI").GetComponent<UiFunctions>(), BindingFlags.DoNotWrapExceptions, null, button, null);
                 return true;
@@ -66,7 +66,7 @@ public static class Program
                 Engine.Touch(a, b);
                 return true;
         }
-        throw new ArgumentException();
+        throw new ArgumentException("no such command");
     }
 
     static void Print()
@@ -121,7 +121,7 @@ public static class Program
         pooler.pooledObjectType1.AddComponent<Collider>();
         pooler.pooledObjectType1.AddComponent<AudioSource>();
         ScoreManager vehicle = pooler.pooledObjectType1.AddComponent<ScoreManager>();
-        vehicle.BulletEffect = Part("HitEffect", false, pooler.pooledObjectType1);
+        vehicle.BulletEffect = Part("HitEffect", false, null);
         vehicle.PassingBy = new AudioClip();
         pooler.pooledObjectType9 = Part("Bullet", false, null);
         pooler.pooledObjectType9.tag = "Bullet";

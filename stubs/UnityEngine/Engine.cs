@@ -84,7 +84,7 @@ namespace UnityEngine
         {
             foreach (GameObject o in objects.ToArray())
                 foreach (Component c in o.components.ToArray())
-                    if (c is MonoBehaviour && (o.active || !activeOnly) && objects.Contains(o)) yield return (MonoBehaviour)c;
+                    if (c is MonoBehaviour && (o.active || !activeOnly)) yield return (MonoBehaviour)c;
         }
 
         static void Send(MonoBehaviour script, string message, params object[] args)
