@@ -51,11 +51,13 @@ namespace UnityEngine
             loading = true;
             BuildScene(Application.loadedLevel);
             loading = false;
-            foreach (GameObject o in objects.ToArray()) if (o.active) Awake(o);
+            foreach (GameObject o in objects.ToArray()) Awake(o);
         }
 
+        // Awake once, when the object is active and its scene is built.
         internal static void Awake(GameObject o)
         {
+            if (loading) return;
             foreach (Component c in o.components.ToArray())
             {
                 MonoBehaviour script = c as MonoBehaviour;

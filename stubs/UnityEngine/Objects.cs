@@ -41,7 +41,7 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             active = value;
-            if (active && !Engine.loading) Engine.Awake(this);
+            Engine.Awake(this);
         }
 
         public T GetComponent<T>() where T : Component
@@ -55,7 +55,7 @@ namespace UnityEngine
         {
             T component = new T { gameObject = this };
             components.Add(component);
-            if (active && !Engine.loading) Engine.Awake(this);
+            Engine.Awake(this);
             return component;
         }
 
@@ -74,7 +74,7 @@ namespace UnityEngine
             GameObject copy = (GameObject)MemberwiseClone();
             copy.components = components.ConvertAll(c => c.CopyFor(copy));
             Engine.objects.Add(copy);
-            if (copy.active && !Engine.loading) Engine.Awake(copy);
+            Engine.Awake(copy);
             return copy;
         }
     }
