@@ -131,6 +131,10 @@ public class JobTests
         Ride();
         Tap(KeyCode.Escape);
         Assert.Equal(1, Application.loadedLevel);
+        Input.Press(KeyCode.Escape);
+        Run(3);
+        Assert.Equal(0, Application.loadedLevel);
+        Assert.False(Ui.QuitPanel.activeInHierarchy);
     }
 
     [Fact]
@@ -260,6 +264,12 @@ public class JobTests
         Input.acceleration = new Vector3(0.1f, 0f, 0f);
         Run(1);
         Assert.Equal(0.1f, body.rotation.z);
+        Input.acceleration = new Vector3(0.5f, 0f, 0f);
+        Run(1);
+        Assert.Equal(0.12f, body.rotation.z);
+        Input.acceleration = new Vector3(-0.05f, 0f, 0f);
+        Run(1);
+        Assert.Equal(-0.05f, body.rotation.z);
         Input.acceleration = new Vector3();
         Run(1);
         Assert.Equal(0f, body.rotation.z);

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the value types and key codes that the scripts use.
+// Stand-in for the Unity engine: the value types, math and key codes that the scripts use.
 namespace UnityEngine
 {
     public struct Vector3
@@ -22,6 +22,11 @@ namespace UnityEngine
     {
         public float x, y, z, w;
         public static Quaternion identity { get { return new Quaternion { w = 1f }; } }
+    }
+
+    public static class Mathf
+    {
+        public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
     }
 
     public enum KeyCode

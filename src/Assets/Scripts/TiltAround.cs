@@ -17,7 +17,7 @@ public class TiltAround : MonoBehaviour
         {
             if (transform.rotation.z >= -0.12 && transform.rotation.z <= 0.12)
             {
-                localRotation.z = Input.acceleration.x;
+                localRotation.z = Mathf.Clamp(Input.acceleration.x, -0.12f, 0.12f);
             }
             
         }

@@ -67,7 +67,7 @@ public class UiFunctions : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-            if (Input.GetKey(KeyCode.Escape))
+            if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (Application.loadedLevel == 0)
             {
