@@ -17,8 +17,8 @@ public class ScoreManager : MonoBehaviour
 
     private void Update()
     {
-        GameObject bikeCopy = GameObject.Find("MotorBike");
-        if (transform.position.z - bikeCopy.transform.position.z > 350f)
+        GameObject bike = GameObject.Find("MotorBike");
+        if (transform.position.z - bike.transform.position.z > 350f)
         {
             gameObject.SetActive(false);
         }
