@@ -39,8 +39,8 @@ namespace UnityEngine
         {
             Collider colliderA = a.GetComponent<Collider>(), colliderB = b.GetComponent<Collider>();
             if (colliderA == null || colliderB == null) return;
-            foreach (Component c in a.components.ToArray()) if (c is MonoBehaviour) Send((MonoBehaviour)c, "OnTriggerEnter", colliderB);
-            foreach (Component c in b.components.ToArray()) if (c is MonoBehaviour) Send((MonoBehaviour)c, "OnTriggerEnter", colliderA);
+            foreach (Component c in a.components.ToArray()) if (c is MonoBehaviour script) Send(script, "OnTriggerEnter", colliderB);
+            foreach (Component c in b.components.ToArray()) if (c is MonoBehaviour script) Send(script, "OnTriggerEnter", colliderA);
         }
 
         static void Load()
@@ -59,14 +59,11 @@ namespace UnityEngine
         {
             if (loading) return;
             foreach (Component c in o.components.ToArray())
-            {
-                MonoBehaviour script = c as MonoBehaviour;
-                if (script != null && !script.awoken && o.active)
+                if (c is MonoBehaviour script && !script.awoken && o.active)
                 {
                     script.awoken = true;
                     Send(script, "Awake");
                 }
-            }
         }
 
         static void Each(string message)
@@ -86,7 +83,7 @@ namespace UnityEngine
         {
             foreach (GameObject o in objects.ToArray())
                 foreach (Component c in o.components.ToArray())
-                    if (c is MonoBehaviour && (o.active || !activeOnly)) yield return (MonoBehaviour)c;
+                    if (c is MonoBehaviour script && (o.active || !activeOnly)) yield return script;
         }
 
         static void Send(MonoBehaviour script, string message, params object[] args)
@@ -157,8 +154,7 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue)
         {
-            int value;
-            return ints.TryGetValue(key, out value) ? value : defaultValue;
+            return ints.TryGetValue(key, out int value) ? value : defaultValue;
         }
 
         public static void SetInt(string key, int value)
