@@ -1,4 +1,4 @@
-// One short test a job of ../shared/JOBS.md, then the rules the jobs rest on, played through
+// A short test for each thing the game does, then the rules those rest on, played through
 // the game's scripts on the Unity stand-in, with the scenes that example/ builds.
 using System;
 using System.Collections.Generic;
@@ -8,14 +8,14 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
     static UiFunctions Ui { get { return GameObject.Find("UI").GetComponent<UiFunctions>(); } }
     static GameObject Bike { get { return GameObject.Find("MotorBike"); } }
     static PlayerMovement Player { get { return Bike.GetComponent<PlayerMovement>(); } }
 
     // A fresh start of the program: the scripts' statics as they begin, music on, no key held, no tilt.
-    public JobTests()
+    public GameTests()
     {
         PlayerMovement.speed = 20f;
         PlayerMovement.SpeedDec = true;
