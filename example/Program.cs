@@ -1,4 +1,4 @@
-// The start: does the Unity engine's part for the game's scripts on the stand-in in stubs/UnityEngine.
+// Plays the game: it does the Unity engine's part for the game's scripts on the stand-in in stubs/UnityEngine.
 // It holds the scenes as the Unity scenes would (objects, scripts, inspector values; blank clips),
 // runs frames and feeds the commands typed on standard input, one a line:
 //   click METHOD [BUTTON] | press KEY | release KEY | tilt X | run N | touch A B
