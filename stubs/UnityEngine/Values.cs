@@ -26,7 +26,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
+        public static float Clamp(float value, float min, float max) { return System.Math.Clamp(value, min, max); }
     }
 
     public enum KeyCode
